@@ -1,0 +1,62 @@
+using Newtonsoft.Json;
+using System;
+
+namespace MelbeTro.DataMode
+{
+    public class WifiDeviceInfo : IDeviceBase
+    {
+        public string StrPhoneIP { get; set; }
+        public int RefreshRate { get; set; }
+        public bool VersionOk { get; set; }
+        public PhoneNameStruct PNS;
+        public WifiDeviceInfo(string _phoneName)
+        {
+            this.StrPhoneIP = "";
+            this.RefreshRate = 0;
+            this.VersionOk = true;
+            try
+            {
+                PhoneNameStruct aa = JsonConvert.DeserializeObject<PhoneNameStruct>(_phoneName);
+                this.PNS = aa;
+            }
+            catch (Exception e)
+            {
+            }
+        }
+        public WifiDeviceInfo(string _phoneName, string _phoneIP, int _refreshRate, bool _versionOK)
+        {
+            this.StrPhoneIP = _phoneIP;
+            this.RefreshRate = _refreshRate;
+            this.VersionOk = _versionOK;
+            try
+            {
+                PhoneNameStruct aa = JsonConvert.DeserializeObject<PhoneNameStruct>(_phoneName);
+                this.PNS = aa;
+            }
+            catch (Exception e)
+            {
+            }
+        }
+        public string GetIPString()
+        {
+            if (!string.IsNullOrEmpty(this.StrPhoneIP))
+            {
+                int pos = this.StrPhoneIP.IndexOf(":");
+                return this.StrPhoneIP.Substring(0, pos);
+            }
+            return "";
+        }
+        public EDevType GetDevType()
+        {
+            return EDevType.eWifiDevice;
+        }
+        public string GetDevID()
+        {
+            return "Wifi:" + this.PNS.serial;
+        }
+        public string GetDevItemName()
+        {
+            return "小米VR一体机#" + this.PNS.serial;
+        }
+    }
+}
