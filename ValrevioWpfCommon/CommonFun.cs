@@ -5,12 +5,8 @@ using System.IO;
 using System.Reflection;
 using System.Net.Http;
 using Newtonsoft.Json;
-using VRE.Vridge.API.Client.Messaging;
-using VRE.Vridge.API.Client.Messaging.Events;
-using VRE.Vridge.API.Client;
-using VRE.Vridge.API.Client.Remoting.Authentication;
 
-namespace MelbeTro.CoreFiles
+namespace ValrevioWpfCommon
 {
     public class CommonFun
     {
@@ -99,6 +95,47 @@ namespace MelbeTro.CoreFiles
             return GetDriverPath() + @"\resources\settings\default.vrsettings";
         }
 
+        //获取助手服务器地址，环境变量 VALREVIO_SERVER_URL 可以指向另一台服务器
+        public static string GetAssistantServerUrl()
+        {
+            string url = Environment.GetEnvironmentVariable("VALREVIO_SERVER_URL");
+            if (string.IsNullOrEmpty(url))
+            {
+                url = "http://helper.example/PChelper/";
+            }
+            return url;
+        }
 
+        //启动错误报告程序，把异常信息作为参数传过去
+        public static void ShowExceptionDlg(Exception ex)
+        {
+            string appDir = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
+            System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo();
+            startInfo.FileName = Path.Combine(appDir, "LanriNia.exe");
+            startInfo.WorkingDirectory = appDir;
+            startInfo.Arguments = "\"" + ex.ToString().Replace("\"", "'") + "\"";
+            startInfo.UseShellExecute = false;
+            System.Diagnostics.Process.Start(startInfo);
+        }
+
+        //获取华为驱动路径
+        public static string GetHuaWeiDriverPath()
+        {
+            return Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + "\\huawei";
+        }
+
+        //只注册Valrevio驱动
+        public static void InstallValrevioOnly()
+        {
+            OpenVRPath.RemovePath(GetHuaWeiDriverPath());
+            OpenVRPath.AddPath(GetDriverPath());
+        }
+
+        //只注册华为驱动
+        public static void InstallHuaWeiOnly()
+        {
+            OpenVRPath.RemovePath(GetDriverPath());
+            OpenVRPath.AddPath(GetHuaWeiDriverPath());
+        }
     }
 }

@@ -4,7 +4,7 @@ using System.Text;
 using System.IO;
 using System.Security.Cryptography;
 
-namespace MelbeTro.CoreFiles
+namespace ValrevioWpfCommon
 {
     public sealed class DESEncrypt
     {
@@ -90,7 +90,7 @@ namespace MelbeTro.CoreFiles
         /// </summary>   
         /// <param name="hexString"></param>   
         /// <returns></returns>   
-        public static byte[] strToHexByte(string hexString)
+        public static byte[] StrToHexByte(string hexString)
         {
             hexString = hexString.Replace(" ", "");
             if ((hexString.Length % 2) != 0)
