@@ -105,7 +105,8 @@ namespace MelbeTro.CoreFiles
         }
         private bool IsSteamVRInstalled()
         {
-            return true;
+            string runtime = ValrevioWpfCommon.OpenVRPath.GetRuntimePath();
+            return runtime != "" && System.IO.Directory.Exists(runtime);
         }
     }
 }
