@@ -66,6 +66,12 @@ namespace MelbeTro
             mNotifyIcon.ContextMenu = new System.Windows.Forms.ContextMenu(menuItems);
         }
 
+        //托盘提示显示未读消息数
+        public void SetNotReadNumber(int nCount)
+        {
+            mNotifyIcon.Text = nCount > 0 ? "VALREVIO HOME (" + nCount + ")" : "VALREVIO HOME";
+        }
+
         public void CloseTheApp()
         {
             // Kill SteamVR first, while theMainPage still exists. Settings are saved and the tray
@@ -202,6 +208,23 @@ namespace MelbeTro
             }
             MainFrame.Content = theSettingPage;
             isInSettingPage = true;
+        }
+
+        public void GoBackToMsgListPage()
+        {
+            MainFrame.Content = TheApp.TheMsgPage;
+        }
+
+        //隐藏主窗口，只显示小窗口
+        public void ShowMiniMode()
+        {
+            Hide();
+            if (TheApp.TheMiniDialog == null)
+            {
+                new MelbeTro.Dialogs.MiniStatusDlg();
+            }
+            TheApp.TheMiniDialog.GainDeviceFocus();
+            TheApp.TheMiniDialog.Show();
         }
 
         private void OnMinSizeClicked(object sender, RoutedEventArgs e)

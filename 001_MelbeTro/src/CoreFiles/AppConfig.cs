@@ -70,6 +70,16 @@ namespace MelbeTro.CoreFiles
             serializer.WriteObject(fStream, this.SettingData);
             fStream.Close();
         }
+        public void SetRiftCatPath(string strPath)
+        {
+            this.SettingData.strRiftcatpath = strPath;
+            SaveConfigFile();
+        }
+        public void SetTrinusPath(string strPath)
+        {
+            this.SettingData.strTrinuspath = strPath;
+            SaveConfigFile();
+        }
         //从本地文件加载信息过来
         void LoadConfigFile()
         {

@@ -20,6 +20,8 @@ namespace MelbeTro.CoreFiles
 
         public string IgnoreVersion;
 
+        public Dialogs.ErroInfo theErrorInfo;
+
         public int LastRunVersionCode;
         public AppSettings()
         {

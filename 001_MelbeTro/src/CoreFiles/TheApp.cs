@@ -11,6 +11,8 @@ namespace MelbeTro.CoreFiles
         public static MainWindow TheMainWindow = null;
         public static Pages.MainPage TheMainPage = null;
         public static Pages.SettingContentControl TheSettingPage = null;
+        public static Pages.MessagePage TheMsgPage = null;
+        public static MiniStatusDlg TheMiniDialog = null;
 
         //初始化Nolomanager
         public static ValrevioManager TheValrevioManager = new ValrevioManager();

@@ -56,7 +56,7 @@ namespace MelbeTro.CoreFiles
     class ValrevioHttpClient
     {
         HttpClient client;
-        string hostUrl = "http://helper.example/PChelper/";
+        string hostUrl = CommonFun.GetAssistantServerUrl();
         public ValrevioHttpClient()
         {
             client = new HttpClient();
@@ -77,7 +77,7 @@ namespace MelbeTro.CoreFiles
                     return;
                 }
                 string str = t.Result;
-                if (str.StartsWith(""))
+                if (str == "")
                 {
                     return;
                 }
@@ -86,7 +86,7 @@ namespace MelbeTro.CoreFiles
                 {
                     try
                     {
-                        string strLe = LanriNia.DESEncrypt.DesDecrypt(LanriNia.DESEncrypt.StrToHexByte(str));
+                        string strLe = DESEncrypt.DesDecrypt(DESEncrypt.StrToHexByte(str));
                         TheApp.TheSettingPage.SetNewVersionDelegate(strLe);
                     }
                     catch (Exception e)
@@ -106,7 +106,7 @@ namespace MelbeTro.CoreFiles
                 versionname = TheApp.TheConfig.AppVersion(),
                 versionchannel = TheApp.TheConfig.AppVersionChanel(),
             };
-            var content = LanriNia.DESEncrypt.DesEncrypt(JsonConvert.SerializeObject(request));
+            var content = DESEncrypt.DesEncrypt(JsonConvert.SerializeObject(request));
             var bytes = new ByteArrayContent(content);
             try
             {
@@ -125,6 +125,38 @@ namespace MelbeTro.CoreFiles
             return "";
         }
 
+        //获取消息列表，交给消息页面合并
+        public void QuerryNewMsgList()
+        {
+            QuerryNewMsgListAsync();
+        }
+        private async void QuerryNewMsgListAsync()
+        {
+            QerryMsgLisg request = new QerryMsgLisg()
+            {
+                macip = CommonFun.GetMacAddr(),
+                language = TheApp.TheConfig.g_StartUpLanguage.ToString(),
+            };
+            var bytes = new ByteArrayContent(DESEncrypt.DesEncrypt(JsonConvert.SerializeObject(request)));
+            try
+            {
+                string url = "message/queryMessageList";
+                using (HttpResponseMessage response = await client.PostAsync(url, bytes))
+                {
+                    response.EnsureSuccessStatusCode();
+                    string strContent = await response.Content.ReadAsStringAsync();
+                    if (strContent.Length > 1 && TheApp.TheMsgPage != null)
+                    {
+                        TheApp.TheMsgPage.MergeHttpMsglist(DESEncrypt.DesDecrypt(DESEncrypt.StrToHexByte(strContent)));
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(e.ToString());
+            }
+        }
+
         public void LoginOffUser()
         {
             LogoffUserAsync();
@@ -136,7 +168,7 @@ namespace MelbeTro.CoreFiles
             {
                 macip = CommonFun.GetMacAddr(),
             };
-            var bytes = new ByteArrayContent(LanriNia.DESEncrypt.DesEncrypt(JsonConvert.SerializeObject(info)));
+            var bytes = new ByteArrayContent(DESEncrypt.DesEncrypt(JsonConvert.SerializeObject(info)));
             try
             {
                 string url = "login/loginOff";
@@ -146,7 +178,7 @@ namespace MelbeTro.CoreFiles
                     string strContent = await response.Content.ReadAsStringAsync();
                     if (strContent.Length > 1)
                     {
-                        string ret = LanriNia.DESEncrypt.DesDecrypt(LanriNia.DESEncrypt.StrToHexByte(strContent));
+                        string ret = DESEncrypt.DesDecrypt(DESEncrypt.StrToHexByte(strContent));
                         Console.WriteLine("Rigister Logoff Res:" + ret);
                     }
                 }
@@ -161,7 +193,7 @@ namespace MelbeTro.CoreFiles
         }
         private async void PostKeyPressAsync(PostRecordKeys info)
         {
-            var bytes = new ByteArrayContent(LanriNia.DESEncrypt.DesEncrypt(JsonConvert.SerializeObject(info)));
+            var bytes = new ByteArrayContent(DESEncrypt.DesEncrypt(JsonConvert.SerializeObject(info)));
             try
             {
                 string url = "button/saveClickInfo";
@@ -171,7 +203,7 @@ namespace MelbeTro.CoreFiles
                     string strContent = await response.Content.ReadAsStringAsync();
                     if (strContent.Length > 1)
                     {
-                        string ret = LanriNia.DESEncrypt.DesDecrypt(LanriNia.DESEncrypt.StrToHexByte(strContent));
+                        string ret = DESEncrypt.DesDecrypt(DESEncrypt.StrToHexByte(strContent));
                         Console.WriteLine("saveErrorInfo Res:" + ret);
                     }
                 }
@@ -192,7 +224,7 @@ namespace MelbeTro.CoreFiles
             {
                 macip = CommonFun.GetMacAddr(),
             };
-            var bytes = new ByteArrayContent(LanriNia.DESEncrypt.DesEncrypt(JsonConvert.SerializeObject(info)));
+            var bytes = new ByteArrayContent(DESEncrypt.DesEncrypt(JsonConvert.SerializeObject(info)));
             try
             {
                 string url = "user/insertPCuser";
@@ -202,7 +234,7 @@ namespace MelbeTro.CoreFiles
                     string strContent = await response.Content.ReadAsStringAsync();
                     if (strContent.Length > 1)
                     {
-                        string ret = LanriNia.DESEncrypt.DesDecrypt(LanriNia.DESEncrypt.StrToHexByte(strContent));
+                        string ret = DESEncrypt.DesDecrypt(DESEncrypt.StrToHexByte(strContent));
                         Console.WriteLine("Rigister Res:" + ret);
                     }
                 }

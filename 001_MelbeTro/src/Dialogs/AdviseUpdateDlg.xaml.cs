@@ -2,8 +2,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using MelbeTro.CoreFiles;
-using MelbeTro.CoreFiles.Http;
 using MelbeTro.Pages;
+using ValrevioWpfCommon;
 
 namespace MelbeTro.Dialogs
 {

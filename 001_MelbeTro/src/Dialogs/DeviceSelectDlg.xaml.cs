@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using MelbeTro.CoreFiles;
 using MelbeTro.Pages;
+using ValrevioWpfCommon;
 
 namespace MelbeTro.Dialogs
 {

@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using MelbeTro.CoreFiles;
+using ValrevioWpfCommon;
 
 namespace MelbeTro.Dialogs
 {

@@ -3,6 +3,7 @@ using MelbeTro.Pages;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using ValrevioWpfCommon;
 
 namespace MelbeTro.Dialogs
 {
@@ -35,13 +36,13 @@ namespace MelbeTro.Dialogs
         {
             // This window closes before the update starts.
             Close();
-            AssistentApplication.TheApp.TheSettingPage.OnUpdateClicked(true);
+            TheApp.TheSettingPage.OnUpdateClicked(true);
         }
 
         void OnCloseApplication(object sender, RoutedEventArgs e)
         {
             // Exit closes the whole application, not only this window.
-            AssistentApplication.TheApp.TheMainWindow.CloseTheApp();
+            TheApp.TheMainWindow.CloseTheApp();
         }
 
         void OnLoaded(object sender, RoutedEventArgs e)

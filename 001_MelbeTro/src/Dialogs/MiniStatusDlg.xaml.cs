@@ -3,6 +3,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using MelbeTro.CoreFiles;
 using MelbeTro.Pages;
+using ValrevioWpfCommon;
 
 namespace MelbeTro.Dialogs
 {

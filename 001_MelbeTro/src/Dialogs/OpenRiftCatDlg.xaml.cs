@@ -3,6 +3,7 @@ using System.Windows.Input;
 using MelbeTro.CoreFiles;
 using System.Windows.Forms;
 using System.Diagnostics;
+using ValrevioWpfCommon;
 
 namespace MelbeTro.Dialogs
 {

@@ -4,6 +4,7 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Input;
+using ValrevioWpfCommon;
 
 namespace MelbeTro.Dialogs
 {

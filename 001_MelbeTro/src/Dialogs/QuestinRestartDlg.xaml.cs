@@ -2,6 +2,7 @@ using MelbeTro.CoreFiles;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using ValrevioWpfCommon;
 
 namespace MelbeTro.Dialogs
 {
@@ -31,7 +32,7 @@ namespace MelbeTro.Dialogs
 
         void OnRestartNow(object sender, RoutedEventArgs e)
         {
-            AssistentApplication.TheApp.TheMainWindow.RestartApp();
+            TheApp.TheMainWindow.RestartApp();
             Close();
         }
 

@@ -5,8 +5,10 @@ using MelbeTro.Dialogs;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using ValrevioWpfCommon;
 
 namespace MelbeTro.Pages
 {
@@ -178,6 +180,8 @@ namespace MelbeTro.Pages
 
         public void SortmsgList()
         {
+            // Ordered by the server's sorts; equal or unreadable values keep their order.
+            MsgList = MsgList.OrderBy(item => int.TryParse(item.Sorts, out int nSorts) ? nSorts : 0).ToList();
         }
 
         public void UpdateMsgList()
