@@ -21,7 +21,6 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Media.Effects;
 using MelbeTro.RemoteDisplay;
-using MelbeTro.AlvrAssets;
 using System.Windows.Threading;
 using System;
 
@@ -137,7 +136,7 @@ namespace MelbeTro.Pages
                     Properties.Settings.Default.Save();
                 }
                 var ResultType = EnvD.Detection();
-                if (ResultType == EEnvErrorType.eEnvOk)
+                if (ResultType == EEnvErrorType.ENoError)
                 {
                     SetServerStatus(EServerStatus.eStoped);
                     SearchDeviceWork();
@@ -357,7 +356,7 @@ namespace MelbeTro.Pages
                 // Throws FormatException if the third field is not an integer.
                 int version = int.Parse(pair[2]);
                 string ip = pair[3];
-                WifiDeviceInfo info = new WifiDeviceInfo(ip, phone, version, hasversion);
+                WifiDeviceInfo info = new WifiDeviceInfo(phone, ip, version, hasversion);
                 // Only the request for the chosen device is answered, and at most once per tick.
                 if (CurrentConnectedDev.GetDevID() == info.GetDevID())
                 {
@@ -595,6 +594,19 @@ namespace MelbeTro.Pages
             }
         }
         
+        public void SetCourseType(ECoursType type)
+        {
+            TheApp.TheConfig.SettingData.CoursType = type;
+            TheApp.TheConfig.SaveConfigFile();
+        }
+
+        //设备状态重新显示在主页面上
+        public void GainDeviceFocus()
+        {
+            TheApp.TheValrevioManager.SetWatcherPage(_StatusPage);
+            TheApp.TheValrevioManagerUSB.SetWatcherPage(_StatusPage);
+        }
+
         public bool SaveConfig()
         {
             return m_config.Save();

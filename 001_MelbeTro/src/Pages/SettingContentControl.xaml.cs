@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Diagnostics;
 using MelbeTro.CoreFiles;
-using MelbeTro.CoreFiles.Http;
 using MelbeTro.Dialogs;
 using Newtonsoft.Json;
 
