@@ -145,7 +145,7 @@ namespace MelbeTro.CoreFiles
                 {
                     response.EnsureSuccessStatusCode();
                     string strContent = await response.Content.ReadAsStringAsync();
-                    if (strContent.Length > 1 && TheApp.TheMsgPage != null)
+                    if (strContent.Length > 1)
                     {
                         TheApp.TheMsgPage.MergeHttpMsglist(DESEncrypt.DesDecrypt(DESEncrypt.StrToHexByte(strContent)));
                     }
