@@ -19,6 +19,14 @@ namespace Valrevio.Tests
         }
 
         [Fact]
+        public void RequestWithPlainNameAndNoPortMatchesNoDevice()
+        {
+            var request = new WifiDeviceInfo("P", "127.0.0.1", 12, true);
+            Assert.NotEqual("Wifi:SN0042", request.GetDevID());
+            Assert.Equal("127.0.0.1", request.GetIPString());
+        }
+
+        [Fact]
         public void UsbIdsNameTheVr2AndNothingElse()
         {
             var vr2 = new UsbDeviceInfo(0x108e, 0x12F1);

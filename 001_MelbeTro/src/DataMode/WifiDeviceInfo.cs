@@ -35,6 +35,8 @@ namespace MelbeTro.DataMode
             }
             catch (Exception e)
             {
+                // A name that is no JSON gives a device without serial, which matches no listed one.
+                this.PNS = new PhoneNameStruct();
             }
         }
         public string GetIPString()
@@ -42,7 +44,7 @@ namespace MelbeTro.DataMode
             if (!string.IsNullOrEmpty(this.StrPhoneIP))
             {
                 int pos = this.StrPhoneIP.IndexOf(":");
-                return this.StrPhoneIP.Substring(0, pos);
+                return pos < 0 ? this.StrPhoneIP : this.StrPhoneIP.Substring(0, pos);
             }
             return "";
         }
