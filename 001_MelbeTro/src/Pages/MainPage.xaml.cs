@@ -84,7 +84,8 @@ namespace MelbeTro.Pages
 
         private void CheckSteamWork(object sender, EventArgs e)
         {
-            // Needs CurrentConnectedDev to be set; the timer stops after the first hit.
+            // Needs CurrentConnectedDev to be set; the timer stops after the first hit or on a
+            // disconnect.
             Process[] processes = Process.GetProcessesByName("vrserver");
             if (processes.Length != 0)
             {
@@ -312,8 +313,8 @@ namespace MelbeTro.Pages
 
             string response = await m_socket.SendCommand("GetConfig");            //查询手机状态
 
-            // An empty reply skips this tick; the next tick asks again.
-            if (response == "")
+            // An empty reply, or a disconnect while the command was pending, skips this tick.
+            if (response == "" || CurrentConnectedDev == null)
             {
                 return;
             }
@@ -336,6 +337,8 @@ namespace MelbeTro.Pages
             }
             
             response = await m_socket.SendCommand("GetRequests");          //查询连接请求
+            if (CurrentConnectedDev == null)
+                return;
             foreach (string line in response.Split("\n".ToCharArray()))
             {
                 if (line == "")
@@ -486,6 +489,7 @@ namespace MelbeTro.Pages
         public void DisConnectCurrentDev()
         {
             KillSteamVR();
+            m_CheckSteamVrTimer.Stop();
             SetServerStatus(EServerStatus.eStoped);
             // Requires a current device; ID and device are cleared last, after the UI flags are
             // reset.
