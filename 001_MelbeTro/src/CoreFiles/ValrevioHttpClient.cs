@@ -147,7 +147,9 @@ namespace MelbeTro.CoreFiles
                     string strContent = await response.Content.ReadAsStringAsync();
                     if (strContent.Length > 1)
                     {
-                        TheApp.TheMsgPage.MergeHttpMsglist(DESEncrypt.DesDecrypt(DESEncrypt.StrToHexByte(strContent)));
+                        string strMsgList = DESEncrypt.DesDecrypt(DESEncrypt.StrToHexByte(strContent));
+                        // The list is read and changed on the UI thread, so the merge runs there too.
+                        TheApp.TheMsgPage.Dispatcher.Invoke(() => TheApp.TheMsgPage.MergeHttpMsglist(strMsgList));
                     }
                 }
             }

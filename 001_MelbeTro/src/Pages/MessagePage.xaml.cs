@@ -240,16 +240,18 @@ namespace MelbeTro.Pages
         }
         /// <summary>
         /// On first run the file is missing; the exception is only logged and the empty list is
-        /// kept. Closing the reader also closes the stream.
+        /// kept. Disposing the reader also closes the stream, also when the content is unreadable.
         /// </summary>
         private void LoadListFromFile()
         {
             try
             {
                 Stream stream = new FileStream(GetItemListDataFileName(), FileMode.Open, FileAccess.Read);
-                StreamReader reader = new StreamReader(stream);
-                MsgList = JsonConvert.DeserializeObject<List<ValrevioMsgDetail>>(reader.ReadToEnd());
-                reader.Close();
+                using (StreamReader reader = new StreamReader(stream))
+                {
+                    // An empty file, as an interrupted save leaves, keeps the empty list.
+                    MsgList = JsonConvert.DeserializeObject<List<ValrevioMsgDetail>>(reader.ReadToEnd()) ?? MsgList;
+                }
             }
             catch (Exception ex)
             {
