@@ -37,7 +37,8 @@ namespace MelbeTro.Dialogs
             DownloadValueProgress.Value = 0;
             string file = versionInfo.url;
             int Pos = file.LastIndexOf('/');
-            this.FileName = file.Substring(Pos + 1);
+            // Only the name part is kept, so the file stays in the data folder.
+            this.FileName = System.IO.Path.GetFileName(file.Substring(Pos + 1));
             string Path = CommonFun.GetAppDataDir()+FileName;
             DownLoadFile(file,Path);
         }
