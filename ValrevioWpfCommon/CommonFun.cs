@@ -75,6 +75,7 @@ namespace ValrevioWpfCommon
             RegistryKey key = retkey.CreateSubKey(sBrowserVer);
 
             key.SetValue("MelbeTro.exe", 0x2328, RegistryValueKind.DWord);
+            key.Close();
         }
 
         //获取驱动路径

@@ -30,7 +30,8 @@ namespace MelbeTro
 
             if (e.IsTerminating)
             {
-                Shutdown();
+                // The exception may come from another thread; Shutdown must run on the UI thread.
+                Dispatcher.Invoke(() => Shutdown());
             }
         }
 

@@ -12,12 +12,12 @@ namespace MelbeTro.Dialogs
             InitializeComponent();
             this.Topmost = true;
             this.ShowInTaskbar = false;
+            timer.Tick += OnCloseWnd;
         }
         public void SetTipString(string strContent,int seconds)
         {
             TipsLabel.Text = strContent;
             timer.Interval = new TimeSpan(0, 0, seconds);
-            timer.Tick += OnCloseWnd;
             timer.Start();
         }
         private void OnCloseWnd(object sender,EventArgs e)

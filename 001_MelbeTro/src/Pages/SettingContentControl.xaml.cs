@@ -182,6 +182,7 @@ namespace MelbeTro.Pages
             // startup language is passed as the only argument.
             p.StartInfo = new ProcessStartInfo() { WorkingDirectory = Directory.GetCurrentDirectory() + "/DevUpdate", FileName = Directory.GetCurrentDirectory() + "/DevUpdate/VALREVIO_UPDATE.exe", Arguments = TheApp.TheConfig.g_StartUpLanguage.ToString() };
             p.Start();
+            p.Dispose();
         }
 
         private void OnObserverClicked(object sender, RoutedEventArgs e)
@@ -189,6 +190,7 @@ namespace MelbeTro.Pages
             Process p = new Process();
             p.StartInfo = new ProcessStartInfo() { FileName = Directory.GetCurrentDirectory() + "/Demoscene/VALREVIO_PC Self-test tool.exe" };
             p.Start();
+            p.Dispose();
         }
 
         private void OnlanguageChecked(object sender, RoutedEventArgs e)

@@ -81,6 +81,7 @@ namespace MelbeTro.RemoteDisplay
             {
                 Console.WriteLine("发送结束失败");
             }
+            senderForWifiPower.Close();
         }
 
         private void ReceiveUdpMsg(object obj)
