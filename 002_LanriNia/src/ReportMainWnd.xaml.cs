@@ -135,6 +135,12 @@ namespace LanriNia
                 }
                 catch { }
             }
+
+            // Without a report to wait for, nothing else closes the window.
+            if (!SendRepCheckBtn.IsChecked.Value)
+            {
+                Close();
+            }
         }
 
         private void FinishSend()
