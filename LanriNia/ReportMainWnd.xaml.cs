@@ -118,10 +118,10 @@ namespace LanriNia
 
             if (RestartCheckBtn.IsChecked.Value)
             {
-                System.Diagnostics.Process[] finberFuserver = System.Diagnostics.Process.GetProcessesByName("MelbeTro");
-                if (finberFuserver.Count() > 0)
+                System.Diagnostics.Process[] processes = System.Diagnostics.Process.GetProcessesByName("MelbeTro");
+                if (processes.Count() > 0)
                 {
-                    finberFuserver[0].Kill();
+                    processes[0].Kill();
                 }
                 try
                 {

@@ -19,11 +19,11 @@ namespace LanriNia
 
         public void SetSendFinishHandler(SendErrorFinish Func)
         {
-            eventRun += Func;
+            eventSendFinish += Func;
         }
 
         public delegate void SendErrorFinish();
-        public event SendErrorFinish eventRun;
+        public event SendErrorFinish eventSendFinish;
 
         public void ReportAppError(ErroInfo info)
         {
@@ -48,14 +48,14 @@ namespace LanriNia
                     if (resStr.Length > 1)
                     {
                         var resread = DESEncrypt.DesDecrypt(DESEncrypt.StrToHexByte(resStr));
-                        eventRun();
+                        eventSendFinish();
                         Console.WriteLine("saveErrorInfo Res:" + resread);
                     }
                 }
             }
             catch (Exception)
             {
-                eventRun();
+                eventSendFinish();
             }
         }
     }
