@@ -40,7 +40,7 @@ namespace Valrevio.Tests
         public void EntryIsValidUpTo2100MillisecondsAfterItsStamp()
         {
             var device = new DeviceItemInfo(new UsbDeviceInfo(0x108e, 0x12F1));
-            long stamp = device.TimeStampmilliSecond;
+            long stamp = device.TimeStampTicks;
             Assert.True(device.IsTimeValid(stamp + TimeSpan.FromMilliseconds(2100).Ticks));
             Assert.False(device.IsTimeValid(stamp + TimeSpan.FromMilliseconds(2101).Ticks));
         }

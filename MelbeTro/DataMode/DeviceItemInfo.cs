@@ -13,7 +13,7 @@ namespace MelbeTro.DataMode
         //是否显示断开连接的UI
         public bool BShowDisConnected { get; set; }
         //时间戳用于记录修改的时间，单位为Tick，用于判断超时用的
-        public long TimeStampmilliSecond { get; set; }
+        public long TimeStampTicks { get; set; }
         //保存真正的值
         public IDeviceBase TheDevObj;
         public DeviceItemInfo(IDeviceBase devBase)
@@ -21,7 +21,7 @@ namespace MelbeTro.DataMode
             TheDevObj = devBase;
             this.Type = devBase.GetDevType();
             this.StrShowName = devBase.GetDevItemName();
-            this.TimeStampmilliSecond = DateTime.Now.Ticks;
+            this.TimeStampTicks = DateTime.Now.Ticks;
         }
         public string GetDevID()
         {
@@ -29,7 +29,7 @@ namespace MelbeTro.DataMode
         }
         public bool IsTimeValid(long tickTime)
         {
-            long dif = (tickTime - this.TimeStampmilliSecond) / 10000;
+            long dif = (tickTime - this.TimeStampTicks) / 10000;
             if(dif>2100)
             {
                 return false;

@@ -16,8 +16,7 @@ namespace MelbeTro.DataMode
             this.VersionOk = true;
             try
             {
-                PhoneNameStruct aa = JsonConvert.DeserializeObject<PhoneNameStruct>(_phoneName);
-                this.PNS = aa;
+                this.PNS = JsonConvert.DeserializeObject<PhoneNameStruct>(_phoneName);
             }
             catch (Exception e)
             {
@@ -30,8 +29,7 @@ namespace MelbeTro.DataMode
             this.VersionOk = _versionOK;
             try
             {
-                PhoneNameStruct aa = JsonConvert.DeserializeObject<PhoneNameStruct>(_phoneName);
-                this.PNS = aa;
+                this.PNS = JsonConvert.DeserializeObject<PhoneNameStruct>(_phoneName);
             }
             catch (Exception e)
             {

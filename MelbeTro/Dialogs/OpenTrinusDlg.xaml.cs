@@ -13,7 +13,7 @@ namespace MelbeTro.Dialogs
         /// <summary>
         /// A chosen file is accepted only if its path contains this text.
         /// </summary>
-        private String RiftCatExeName = ".exe";
+        private String TrinusExeName = ".exe";
         //-----------------------------
         public OpenTrinusDlg()
         {
@@ -54,7 +54,7 @@ namespace MelbeTro.Dialogs
                 String strFilePath = dlg.FileName;
                 // Contains matches anywhere in the full path, not only at the end. On Cancel or no
                 // match, the dialog stays open.
-                if (strFilePath.Contains(RiftCatExeName))
+                if (strFilePath.Contains(TrinusExeName))
                 {
                     // Order: the path is saved, the program is started, the main window switches
                     // to mini mode, and then this dialog closes.

@@ -69,7 +69,7 @@ namespace MelbeTro.Pages
             m_ALLDevList.CollectionChanged += Phone_CollectionChanged;
             PhoneListBox.ItemsSource = m_ALLDevList;
             m_AlvrTimer.Interval = 2000;
-            m_AlvrTimer.Tick += Timer1_Tick;
+            m_AlvrTimer.Tick += AlvrTimer_Tick;
 
             m_CheckSteamVrTimer.Interval = 1000;
             m_CheckSteamVrTimer.Tick += CheckSteamWork;
@@ -184,7 +184,7 @@ namespace MelbeTro.Pages
                     // flags are kept and the incoming devinfo is discarded.
                     if (item.GetDevID() == devinfo.GetDevID())      // 设备已经连上了，更新连接时间
                     {
-                        item.TimeStampmilliSecond = devinfo.TimeStampmilliSecond;
+                        item.TimeStampTicks = devinfo.TimeStampTicks;
                         bexit = true;
                         break;
                     }
@@ -244,7 +244,7 @@ namespace MelbeTro.Pages
                 });
         }
 
-        void Timer1_Tick(object sender, System.EventArgs e)
+        void AlvrTimer_Tick(object sender, System.EventArgs e)
         {
             // The timer stops itself unless a Wi-Fi device is chosen; ConnectDevice starts it
             // again.

@@ -129,19 +129,19 @@ namespace MelbeTro.Pages
 
         public void MergeHttpMsglist(string strMsgList)
         {
-            var msgListRequest = JsonConvert.DeserializeObject<MsgListRequest>(strMsgList);
-            if (msgListRequest == null)
+            var msgListResponse = JsonConvert.DeserializeObject<MsgListResponse>(strMsgList);
+            if (msgListResponse == null)
                 return;
             // An empty reply leaves the stored list and the file untouched.
-            if (msgListRequest.Count == 0)
+            if (msgListResponse.Count == 0)
                 return;
 
             MsgItemDetail AdItem = null;
             // With popups off, no ad item is found and every new item arrives unread.
             if (TheApp.TheConfig.SettingData.bAllowMsgPopup == true)
-                AdItem = FindAdItem(msgListRequest.messageList);
+                AdItem = FindAdItem(msgListResponse.messageList);
 
-            foreach (var item in msgListRequest.messageList)
+            foreach (var item in msgListResponse.messageList)
             {
                 // Items whose id is already stored are skipped, so repeated replies add nothing.
                 var messageID = item.messageid;

@@ -32,7 +32,7 @@ namespace MelbeTro.Pages
         public string title;
     }
 
-    class MsgListRequest
+    class MsgListResponse
     {
         public string responseCode;
         public int Count;

@@ -35,11 +35,11 @@ namespace MelbeTro.RemoteDisplay
         /// </summary>
         public void StartLisenter()
         {
-            UdpClient m_Client = new UdpClient(new IPEndPoint(IPAddress.Any, 13789));//任何地址监听13789端口
+            UdpClient client = new UdpClient(new IPEndPoint(IPAddress.Any, 13789));//任何地址监听13789端口
             // Background thread, so the endless receive loop does not keep the process alive on
             // exit.
             Thread threadBroadcastListenUdpRecive = new Thread(ReceiveUdpMsg) { IsBackground = true };
-            threadBroadcastListenUdpRecive.Start(m_Client);
+            threadBroadcastListenUdpRecive.Start(client);
         }
 
         public class VALREVIOMessage//有关数据包的结构体
@@ -61,7 +61,7 @@ namespace MelbeTro.RemoteDisplay
                 Console.WriteLine("没有发出去呀");
                 return;
             }
-            UdpClient senderForWifiPower = new UdpClient();//用于创建新的Udp客户端
+            UdpClient replySender = new UdpClient();//用于创建新的Udp客户端
             IPEndPoint endpoint = new IPEndPoint(IPAddress.Parse(ip), 13789);
             VALREVIOMessage NM = new VALREVIOMessage();
 
@@ -73,15 +73,15 @@ namespace MelbeTro.RemoteDisplay
             try
             {
                 string strNM = JsonConvert.SerializeObject(NM);//将结构体转换成字符串
-                byte[] sendCloseIdentifyBytes = Encoding.Default.GetBytes(strNM);//将字符串转换成要传送的数据
-                senderForWifiPower.Send(sendCloseIdentifyBytes, sendCloseIdentifyBytes.Length, endpoint);
+                byte[] replyBytes = Encoding.Default.GetBytes(strNM);//将字符串转换成要传送的数据
+                replySender.Send(replyBytes, replyBytes.Length, endpoint);
                 Console.WriteLine("发送结束成功");
             }
             catch (Exception a)
             {
                 Console.WriteLine("发送结束失败");
             }
-            senderForWifiPower.Close();
+            replySender.Close();
         }
 
         private void ReceiveUdpMsg(object obj)
@@ -103,9 +103,8 @@ namespace MelbeTro.RemoteDisplay
                     //判断是否是数据包类型
                     if (NM.msgtype == "hello")
                     {
-                        string tem = NM.content;//将数据包中的内容取出来放到 tem里
                         Console.WriteLine("Hello:" + DateTime.Now.Second + "  @IP:" + remotePoint.Address.ToString());
-                        devinfo = new DeviceItemInfo(new WifiDeviceInfo(tem));
+                        devinfo = new DeviceItemInfo(new WifiDeviceInfo(NM.content));
                     }
                     else
                     {
