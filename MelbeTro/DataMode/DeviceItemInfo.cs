@@ -29,7 +29,7 @@ namespace MelbeTro.DataMode
         }
         public bool IsTimeValid(long tickTime)
         {
-            long dif = (tickTime - this.TimeStampTicks) / 10000;
+            long dif = (tickTime - this.TimeStampTicks) / TimeSpan.TicksPerMillisecond;
             if(dif>2100)
             {
                 return false;
