@@ -135,7 +135,6 @@ namespace MelbeTro
             var hs = PresentationSource.FromVisual(this) as System.Windows.Interop.HwndSource;
             if (hs != null)
             {
-                IntPtr hwnd = hs.Handle;
                 hs.AddHook(new System.Windows.Interop.HwndSourceHook(WndProc));
             }
         }

@@ -52,7 +52,6 @@ namespace ValrevioWpfCommon
             try {
                 RegistryKey retkey = Registry.CurrentUser;
                 RegistryKey TheKey = retkey.OpenSubKey(@"Control Panel\International\Geo", true);
-                TheKey.GetValue("Nation").ToString();
                 if (TheKey.GetValue("Nation").ToString() == "45") {
                     retkey.Close();
                     TheKey.Close();

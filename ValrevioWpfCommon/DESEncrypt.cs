@@ -19,8 +19,6 @@ namespace ValrevioWpfCommon
         {
             //把密钥转换成字节数组
             byte[] keys = Encoding.Default.GetBytes(key);
-            //把字符串放到byte数组中
-            byte[] inputByteArray = Encoding.Default.GetBytes(encryptString);
             //建立加密对象的密钥和偏移量
             DESCryptoServiceProvider des = new DESCryptoServiceProvider();
             //Write  the  byte  array  into  a  memory  stream
@@ -93,8 +91,6 @@ namespace ValrevioWpfCommon
         public static byte[] StrToHexByte(string hexString)
         {
             hexString = hexString.Replace(" ", "");
-            if ((hexString.Length % 2) != 0)
-                hexString += "";
             byte[] returnBytes = new byte[hexString.Length / 2];
             for (int i = 0; i < returnBytes.Length; i++)
                 returnBytes[i] = Convert.ToByte(hexString.Substring(i * 2, 2), 16);

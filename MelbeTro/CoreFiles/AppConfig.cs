@@ -53,8 +53,7 @@ namespace MelbeTro.CoreFiles
             {
                 language = "Language/Japanese.xaml";
             }
-            ResourceDictionary res = null;
-            res = (ResourceDictionary)System.Windows.Application.LoadComponent(new Uri(language, UriKind.Relative));
+            ResourceDictionary res = (ResourceDictionary)System.Windows.Application.LoadComponent(new Uri(language, UriKind.Relative));
             if (res != null)
             {
                 System.Windows.Application.Current.Resources.MergedDictionaries[1] = res;

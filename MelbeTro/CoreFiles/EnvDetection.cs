@@ -71,7 +71,6 @@ namespace MelbeTro.CoreFiles
         private bool IsWin10()
         {
             var ver = Environment.OSVersion.Version;
-            var clrVer = Environment.Version;
             if (ver.Major < 10)
             {
                 return false;
@@ -100,8 +99,7 @@ namespace MelbeTro.CoreFiles
                     vers.Add(nvidiaDriverVersion);
                 }
             }
-            var maxVersion = vers.Max();
-            return maxVersion;
+            return vers.Max();
         }
         private bool IsSteamVRInstalled()
         {

@@ -517,11 +517,9 @@ namespace MelbeTro.Pages
                 SetTipString("Please check the version");
                 return;
             }
-            bool success;
             string response = await SendCommand("Connect " + info.StrPhoneIP);//连接请求
             // Only an exact "OK\n" counts as success.
-            success = (response == "OK\n");
-            if (success)
+            if (response == "OK\n")
             {
                 SetServerStatus(EServerStatus.eConnected);
                 CurrentConnectedDev.BShowDisConnected = true;
@@ -658,7 +656,7 @@ namespace MelbeTro.Pages
 
         public void SetTipString(string strTips)
         {
-            StatusTip.Text = strTips; ;
+            StatusTip.Text = strTips;
         }
 
         async public void DisConnectPhone()

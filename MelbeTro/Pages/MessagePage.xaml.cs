@@ -235,8 +235,7 @@ namespace MelbeTro.Pages
 
         private string GetItemListDataFileName()
         {
-            String strFN = CommonFun.GetAppDataDir() + "ItemListData.dat";
-            return strFN;
+            return CommonFun.GetAppDataDir() + "ItemListData.dat";
         }
         /// <summary>
         /// On first run the file is missing; the exception is only logged and the empty list is
@@ -289,8 +288,7 @@ namespace MelbeTro.Pages
 
         private void OnAllCheckClicked(object sender, RoutedEventArgs e)
         {
-            var checkState = AllCheckBtn.IsChecked;
-            if (checkState == true)
+            if (AllCheckBtn.IsChecked == true)
             {
                 foreach (var ctl in MsgContainer.Items)
                 {
