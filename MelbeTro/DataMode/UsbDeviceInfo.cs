@@ -5,10 +5,10 @@ namespace MelbeTro.DataMode
         public int PID;
         public int VID;
         string StrShowName;
-        public UsbDeviceInfo(int p,int v)
+        public UsbDeviceInfo(int pid,int vid)
         {
-            this.PID = p;
-            this.VID = v;
+            this.PID = pid;
+            this.VID = vid;
             InitShowName();
         }
         private void InitShowName()
